@@ -50,4 +50,72 @@ public class ActivationForm : Form
     private Button copyButton;
 
     private TextBox requestTextBox;
+
+    public ActivationForm()
+    {
+        LicenseKeys = new List<string>();
+        InitializeComponent();
+        titleLabel.Text = ProductName + " " + ProductVersion;
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && components != null) components.Dispose();
+        base.Dispose(disposing);
+    }
+
+    private void InitializeComponent()
+    {
+        headerPanel = new Panel { Dock = DockStyle.Top, Height = 40 };
+        titleLabel = new Label { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+        bodyPanel = new Panel { Dock = DockStyle.Fill };
+        optionsPanel = new Panel { Dock = DockStyle.Top, Height = 30 };
+        onlineRadioButton = new RadioButton { Text = "Online", Checked = true, Left = 8, Width = 100 };
+        offlineRadioButton = new RadioButton { Text = "Offline", Left = 120, Width = 100 };
+        keyPanel = new Panel { Dock = DockStyle.Top, Height = 30 };
+        keyTextBox = new TextBox { Dock = DockStyle.Fill };
+        offlinePanel = new Panel { Dock = DockStyle.Fill, Visible = false };
+        requestTextBox = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true };
+        copyButton = new Button { Dock = DockStyle.Bottom, Text = "Copy" };
+        footerPanel = new Panel { Dock = DockStyle.Bottom, Height = 34 };
+        activateButton = new Button { Dock = DockStyle.Right, Text = "Activate" };
+        closeButton = new Button { Dock = DockStyle.Right, Text = "Close" };
+        SuspendLayout();
+        headerPanel.Controls.Add(titleLabel);
+        optionsPanel.Controls.AddRange(new Control[] { onlineRadioButton, offlineRadioButton });
+        keyPanel.Controls.Add(keyTextBox);
+        offlinePanel.Controls.AddRange(new Control[] { requestTextBox, copyButton });
+        bodyPanel.Controls.AddRange(new Control[] { offlinePanel, keyPanel, optionsPanel });
+        footerPanel.Controls.AddRange(new Control[] { activateButton, closeButton });
+        offlineRadioButton.CheckedChanged += (sender, e) => offlinePanel.Visible = offlineRadioButton.Checked;
+        activateButton.Click += activateButton_Click;
+        copyButton.Click += (sender, e) => Clipboard.SetText(requestTextBox.Text);
+        closeButton.Click += (sender, e) => { DialogResult = _activated ? DialogResult.OK : DialogResult.Cancel; Close(); };
+        ClientSize = new System.Drawing.Size(420, 260);
+        Controls.AddRange(new Control[] { bodyPanel, footerPanel, headerPanel });
+        Text = "Activation";
+        StartPosition = FormStartPosition.CenterScreen;
+        ResumeLayout(false);
+    }
+
+    private void activateButton_Click(object sender, System.EventArgs e)
+    {
+        LicenseKey = keyTextBox.Text.Trim();
+        if (LicenseKey.Length == 0)
+        {
+            _message = "Enter a licence key first.";
+        }
+        else if (offlineRadioButton.Checked)
+        {
+            requestTextBox.Text = LicenseHolder.Licensing.GetOfflineRequest(LicenseKey);
+            _message = "Send the request text to activate offline.";
+        }
+        else
+        {
+            LicenseKeys.Add(LicenseKey);
+            _activated = LicenseHolder.Licensing.Activate(LicenseKey, out _message);
+            LicenseState.IsLicensed = _activated;
+        }
+        MessageBox.Show(this, _message, ProductName);
+    }
 }

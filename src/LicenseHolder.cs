@@ -1,6 +1,7 @@
 /*
  * Static holder for raw licence bytes and the licensing library's interface instance.
  */
+using System.IO;
 using TreeksLicensingLibrary2.EasyIntegration;
 
 internal static class LicenseHolder
@@ -8,4 +9,17 @@ internal static class LicenseHolder
     private static byte[] _licenseData;
 
     internal static TLLInterface Licensing;
+
+    /// <summary>
+    /// Reads the licence bytes from the data folder when there are any, creates Licensing and
+    /// sets LicenseState.IsLicensed from its check.
+    /// </summary>
+    internal static bool Check()
+    {
+        string path = Path.Combine(AppInfo.DataFolder, "license.dat");
+        _licenseData = File.Exists(path) ? File.ReadAllBytes(path) : null;
+        Licensing = new TLLInterface(_licenseData, AppInfo.Product);
+        LicenseState.IsLicensed = Licensing.CheckLicense();
+        return LicenseState.IsLicensed;
+    }
 }

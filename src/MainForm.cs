@@ -92,7 +92,7 @@ public class MainForm : Form
 
     private Panel enginePanel;
 
-    private SplitEngine splitEngine;
+    private SplitterForm splitEngine;
 
     private FlowLayoutPanel buttonFlowPanel;
 

@@ -35,7 +35,7 @@ public class SplitterForm : Form
 
     private List<string> _selectedFiles = new List<string>();
 
-    private SplitSource _source = null;
+    private ItemCollector _source = null;
 
     private bool _isRunning = false;
 
