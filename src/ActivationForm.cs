@@ -66,33 +66,20 @@ public class ActivationForm : Form
 
     private void InitializeComponent()
     {
-        headerPanel = new Panel { Dock = DockStyle.Top, Height = 40 };
-        titleLabel = new Label { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
-        bodyPanel = new Panel { Dock = DockStyle.Fill };
-        optionsPanel = new Panel { Dock = DockStyle.Top, Height = 30 };
-        onlineRadioButton = new RadioButton { Text = "Online", Checked = true, Left = 8, Width = 100 };
-        offlineRadioButton = new RadioButton { Text = "Offline", Left = 120, Width = 100 };
-        keyPanel = new Panel { Dock = DockStyle.Top, Height = 30 };
-        keyTextBox = new TextBox { Dock = DockStyle.Fill };
-        offlinePanel = new Panel { Dock = DockStyle.Fill, Visible = false };
-        requestTextBox = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true };
-        copyButton = new Button { Dock = DockStyle.Bottom, Text = "Copy" };
-        footerPanel = new Panel { Dock = DockStyle.Bottom, Height = 34 };
-        activateButton = new Button { Dock = DockStyle.Right, Text = "Activate" };
-        closeButton = new Button { Dock = DockStyle.Right, Text = "Close" };
         SuspendLayout();
-        headerPanel.Controls.Add(titleLabel);
-        optionsPanel.Controls.AddRange(new Control[] { onlineRadioButton, offlineRadioButton });
-        keyPanel.Controls.Add(keyTextBox);
-        offlinePanel.Controls.AddRange(new Control[] { requestTextBox, copyButton });
-        bodyPanel.Controls.AddRange(new Control[] { offlinePanel, keyPanel, optionsPanel });
-        footerPanel.Controls.AddRange(new Control[] { activateButton, closeButton });
+        Controls.AddRange(new Control[] {
+            bodyPanel = MainForm.Put(new Panel(), DockStyle.Fill, offlinePanel = MainForm.Put(new Panel { Visible = false }, DockStyle.Fill,
+                    requestTextBox = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true }, copyButton = new Button { Dock = DockStyle.Bottom, Text = "Copy" }),
+                keyPanel = MainForm.Put(new Panel { Height = 30 }, DockStyle.Top, keyTextBox = new TextBox { Dock = DockStyle.Fill }),
+                optionsPanel = MainForm.Put(new Panel { Height = 30 }, DockStyle.Top, onlineRadioButton = new RadioButton { Text = "Online", Checked = true, Left = 8 },
+                    offlineRadioButton = new RadioButton { Text = "Offline", Left = 120 })),
+            footerPanel = MainForm.Put(new Panel { Height = 34 }, DockStyle.Bottom, activateButton = new Button { Dock = DockStyle.Right, Text = "Activate" }, closeButton = new Button { Dock = DockStyle.Right, Text = "Close" }),
+            headerPanel = MainForm.Put(new Panel { Height = 40 }, DockStyle.Top, titleLabel = new Label { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleLeft }) });
         offlineRadioButton.CheckedChanged += (sender, e) => offlinePanel.Visible = offlineRadioButton.Checked;
         activateButton.Click += activateButton_Click;
         copyButton.Click += (sender, e) => Clipboard.SetText(requestTextBox.Text);
         closeButton.Click += (sender, e) => { DialogResult = _activated ? DialogResult.OK : DialogResult.Cancel; Close(); };
         ClientSize = new System.Drawing.Size(420, 260);
-        Controls.AddRange(new Control[] { bodyPanel, footerPanel, headerPanel });
         Text = "Activation";
         StartPosition = FormStartPosition.CenterScreen;
         ResumeLayout(false);

@@ -25,9 +25,6 @@ public static class AppInfo
 
     public static ProductInfo Product { get { return new ProductInfo { Name = AppName, Version = Version }; } }
 
-    /// <summary>
-    /// Sets ConfigPath inside the data folder unless it is set, and reads the output folder saved there.
-    /// </summary>
     public static void Load()
     {
         if (ConfigPath == null) ConfigPath = Path.Combine(DataFolder, "options.txt");

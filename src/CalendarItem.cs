@@ -1,7 +1,3 @@
-/*
- * One item of a calendar (a VEVENT, VTODO or VJOURNAL block): its summary, start, end and location,
- * and its original lines as they stand in the file, folded lines included.
- */
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -31,9 +27,6 @@ public sealed class CalendarItem
         }
     }
 
-    /// <summary>
-    /// Reads a date (20260105), a local time (20260105T090000) or a UTC time (20260105T090000Z).
-    /// </summary>
     internal static DateTime? ParseDate(string value)
     {
         DateTime date;

@@ -39,10 +39,6 @@ public static class CalendarSplitter
         public List<CalendarItem> GroupEvents { get { return _groupEvents; } set { _groupEvents = value; } }
     }
 
-    /// <summary>
-    /// Splits the calendar at job.InputPath (read unless collector is given) into job.OutputFolder,
-    /// adding a SplitPart to job.Items for each file written and reporting the percent done.
-    /// </summary>
     public static void Split(SplitJob job, ItemCollector collector, Action<int> progress)
     {
         var context = new GroupContext { Context = collector ?? ItemCollector.Read(job.InputPath) };
@@ -109,9 +105,6 @@ public static class CalendarSplitter
             }
             group.GroupEvents.Add(item);
         }
-        CalendarGroup undated;
-        if (job.Mode >= SplitMode.ByMonth && byName.TryGetValue("Undated", out undated))
-            job.Warnings.Add(undated.GroupEvents.Count + " undated item(s) went into a group of their own.");
         return groups;
     }
 }

@@ -1,7 +1,3 @@
-/*
- * Reads one .ics file: its items in file order, the calendar's header (the VCALENDAR properties
- * outside any item) and its VTIMEZONE blocks, each kept as the lines stand in the file.
- */
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -18,9 +14,6 @@ public sealed class ItemCollector
     public List<string> Header { get { return _header; } }
     public List<string> TimeZones { get { return _timeZones; } }
 
-    /// <summary>
-    /// Throws InvalidDataException, with a message for the user, when the file is no calendar.
-    /// </summary>
     public static ItemCollector Read(string path, int bufferSize = 4096)
     {
         var collector = new ItemCollector { _path = path };
@@ -64,7 +57,7 @@ public sealed class ItemCollector
             else if (upper == "END:VCALENDAR") inCalendar = false;
             else collector._header.AddRange(raw);
         }
-        if (!seen) throw new InvalidDataException(System.IO.Path.GetFileName(path) + " is no calendar: it has no BEGIN:VCALENDAR line.");
+        if (!seen) throw new InvalidDataException(System.IO.Path.GetFileName(path) + " is no calendar.");
         return collector;
     }
 }

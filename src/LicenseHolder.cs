@@ -10,10 +10,6 @@ internal static class LicenseHolder
 
     internal static TLLInterface Licensing;
 
-    /// <summary>
-    /// Reads the licence bytes from the data folder when there are any, creates Licensing and
-    /// sets LicenseState.IsLicensed from its check.
-    /// </summary>
     internal static bool Check()
     {
         string path = Path.Combine(AppInfo.DataFolder, "license.dat");

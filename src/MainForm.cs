@@ -6,9 +6,14 @@
  * and background worker controls. Several labels and the browser are public fields, so other code
  * writes to them directly.
  */
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Net;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -176,6 +181,8 @@ public class MainForm : Form
 
     private Panel progressHostPanel;
 
+    private ProgressForm _progressForm;
+
     public List<string> Files { get; set; }
 
     /// <summary>
@@ -212,5 +219,187 @@ public class MainForm : Form
         public int Height { get { return _height; } set { _height = value; } }
         public int Offset { get { return _offset; } set { _offset = value; } }
         public string Label { get { return _label; } set { _label = value; } }
+    }
+
+    internal static void KeepAwake(uint flags)
+    {
+        try
+        {
+            SetThreadExecutionState(flags);
+        }
+        catch (EntryPointNotFoundException) { }
+        catch (DllNotFoundException) { }
+    }
+
+    public MainForm()
+    {
+        Instance = this;
+        InitializeComponent();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && components != null) components.Dispose();
+        base.Dispose(disposing);
+    }
+
+    internal static T Put<T>(T control, DockStyle dock, params Control[] children) where T : Control
+    {
+        control.Dock = dock;
+        control.Controls.AddRange(children);
+        return control;
+    }
+
+    private static Panel Row(out Panel panel, out Label caption, string text, out Label value)
+    {
+        return panel = Put(new Panel { Height = 18 }, DockStyle.Top, value = Put(new Label(), DockStyle.Fill), caption = Put(new Label { Text = text, Width = 70 }, DockStyle.Left));
+    }
+
+    private void InitializeComponent()
+    {
+        components = new Container();
+        fileWatcher = new FileSystemWatcher { Filter = "*.ics", SynchronizingObject = this };
+        loadWorker = new BackgroundWorker { WorkerReportsProgress = true };
+        splitEngine = new SplitterForm { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Dock = DockStyle.Fill, Visible = true };
+        SuspendLayout();
+        headerPanel = Put(new Panel { Height = 36 }, DockStyle.Top, buttonFlowPanel = Put(new FlowLayoutPanel(), DockStyle.Fill, new Button { Text = "Open…", AutoSize = true }));
+        buttonFlowPanel.Controls[0].Click += (sender, e) =>
+        {
+            using (var dialog = new OpenFileDialog { Filter = "iCalendar files (*.ics)|*.ics", Multiselect = true })
+                if (dialog.ShowDialog(this) == DialogResult.OK) Open(dialog.FileNames);
+        };
+        filesTabPage = Put(new TabPage("Files"), DockStyle.None, filesPanel = Put(new Panel(), DockStyle.Fill, filesTreeView = new TreeView { Dock = DockStyle.Fill }));
+        itemsTabPage = Put(new TabPage("Items"), DockStyle.None, treePanel = Put(new Panel(), DockStyle.Fill, itemsTreeView = new TreeView { Dock = DockStyle.Fill }));
+        detailsTable = new TableLayoutPanel { Dock = DockStyle.Fill, RowCount = 3 };
+        detailsTable.Controls.AddRange(new Control[] { detailsLabel1 = new Label { AutoSize = true }, detailsLabel2 = new Label { AutoSize = true }, detailsLabel3 = new Label { AutoSize = true } });
+        previewTabPage = Put(new TabPage("Preview"), DockStyle.None, previewPanel = Put(new Panel(), DockStyle.Fill,
+            browserPanel = Put(new Panel(), DockStyle.Fill, browserHostPanel = Put(new Panel(), DockStyle.Fill, PreviewBrowser = new WebBrowser { Dock = DockStyle.Fill })),
+            detailsPanel = Put(new Panel { Height = 64 }, DockStyle.Top, tablePanel = Put(new Panel(), DockStyle.Fill, detailsTable))));
+        splitTabPage = Put(new TabPage("Split"), DockStyle.None, enginePanel = Put(new Panel(), DockStyle.Fill, splitEngine));
+        mainTabControl = new TabControl { Dock = DockStyle.Fill };
+        mainTabControl.TabPages.AddRange(new[] { filesTabPage, itemsTabPage, previewTabPage, splitTabPage });
+        bodyPanel = Put(new Panel(), DockStyle.Fill, mainTabControl);
+        footerPanel = Put(new Panel { Height = 96 }, DockStyle.Bottom,
+            leftPanel = Put(new Panel { Width = 400 }, DockStyle.Left, Row(out timePanel, out timeCaptionLabel, "Loaded at:", out TimeLabel),
+                Row(out pathPanel, out pathCaptionLabel, "Last file:", out PathLabel), Row(out countPanel, out countCaptionLabel, "Items:", out CountLabel),
+                statusPanel = Put(new Panel { Height = 18 }, DockStyle.Top, StatusLabel = new Label { Dock = DockStyle.Fill })),
+            rightPanel = Put(new Panel(), DockStyle.Fill, Row(out resultPanel, out resultCaptionLabel, "Split:", out ResultLabel),
+                Row(out elapsedPanel, out elapsedCaptionLabel, "Load took:", out ElapsedLabel), Row(out summaryPanel, out summaryCaptionLabel, "Loaded:", out SummaryLabel)),
+            progressPanel = Put(new Panel { Height = 20 }, DockStyle.Bottom, progressHostPanel = Put(new Panel(), DockStyle.Fill, progressBar = new ProgressBar { Dock = DockStyle.Fill })));
+        itemsTreeView.AfterSelect += itemsTreeView_AfterSelect;
+        loadWorker.DoWork += loadWorker_DoWork;
+        loadWorker.ProgressChanged += loadWorker_ProgressChanged;
+        loadWorker.RunWorkerCompleted += loadWorker_RunWorkerCompleted;
+        FileSystemEventHandler reload = (sender, e) => { if (_itemsByFile.ContainsKey(e.FullPath)) Open(new[] { e.FullPath }); };
+        fileWatcher.Changed += reload;
+        fileWatcher.Created += reload;
+        fileWatcher.Renamed += (sender, e) => reload(sender, e);
+        fileWatcher.Deleted += (sender, e) => { if (_itemsByFile.Remove(e.FullPath)) Rebuild(); };
+        Shown += (sender, e) => Open(Files ?? new List<string>());
+        ClientSize = new Size(800, 560);
+        Controls.AddRange(new Control[] { bodyPanel, footerPanel, headerPanel });
+        Text = AppInfo.Name;
+        Icon = Icon.FromHandle(ImageResources.AppIcon.GetHicon());
+        ResumeLayout(false);
+    }
+
+    public void Open(IEnumerable<string> files)
+    {
+        _pendingFiles.AddRange(files.Select(Path.GetFullPath));
+        if (loadWorker.IsBusy || _pendingFiles.Count == 0) return;
+        List<string> batch = _pendingFiles.Distinct().ToList();
+        _pendingFiles.Clear();
+        _processedCount = 0;
+        _totalCount = batch.Count;
+        KeepAwake(EsContinuous | EsSystemRequired);
+        _progressForm = new ProgressForm();
+        _progressForm.Show(this);
+        loadWorker.RunWorkerAsync(batch);
+    }
+
+    private void loadWorker_DoWork(object sender, DoWorkEventArgs e)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        var errors = new List<string>();
+        foreach (string file in (List<string>)e.Argument)
+        {
+            loadWorker.ReportProgress(_processedCount * 100 / _totalCount, file);
+            try
+            {
+                List<CalendarItem> items = ItemCollector.Read(file, _bufferSize).Items;
+                lock (_syncRoot) _itemsByFile[file] = items;
+            }
+            catch (Exception ex)
+            {
+                errors.Add(ex.Message);
+            }
+            _processedCount++;
+        }
+        LastMessage = errors.Count > 0 ? string.Join(" ", errors) : _processedCount + " file(s) loaded.";
+        e.Result = watch.Elapsed;
+    }
+
+    private void loadWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+    {
+        progressBar.Value = e.ProgressPercentage;
+        _progressForm.Report(Path.GetFileName((string)e.UserState), e.ProgressPercentage);
+        PathLabel.Text = (string)e.UserState;
+    }
+
+    private void loadWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+    {
+        KeepAwake(EsContinuous);
+        _progressForm.Close();
+        progressBar.Value = 100;
+        StatusLabel.Text = LastMessage;
+        TimeLabel.Text = DateTime.Now.ToString("T");
+        ElapsedLabel.Text = e.Result.ToString();
+        Rebuild();
+        Open(new string[0]);
+    }
+
+    private void Rebuild()
+    {
+        lock (_syncRoot) _calendarItems = _itemsByFile.Values.SelectMany(items => items).ToList();
+        filesTreeView.Nodes.Clear();
+        itemsTreeView.Nodes.Clear();
+        foreach (var pair in _itemsByFile) filesTreeView.Nodes.Add(Path.GetFileName(pair.Key) + " (" + pair.Value.Count + " items)");
+        int shown = 0;
+        foreach (CalendarItem item in _calendarItems.OrderBy(item => item.Start == null).ThenBy(item => item.Start))
+        {
+            DateTime start = item.Start ?? DateTime.MinValue;
+            TreeNode node = item.Start == null ? DateNode(itemsTreeView.Nodes, "Undated", item, 0, 0, 0)
+                : DateNode(DateNode(DateNode(itemsTreeView.Nodes, start.ToString("yyyy"), item, start.Year, 0, 0).Nodes, start.ToString("MMMM"), item, start.Year, start.Month, 0).Nodes,
+                    start.ToString("%d"), item, start.Year, start.Month, start.Day);
+            if (shown++ < MaxDisplayedItems) node.Nodes.Add(new TreeNode(item.Summary ?? "") { Tag = item });
+        }
+        CountLabel.Text = _calendarItems.Count.ToString();
+        SummaryLabel.Text = _itemsByFile.Count + " file(s), " + _calendarItems.Count + " item(s)" + (shown > MaxDisplayedItems ? "; the first " + MaxDisplayedItems + " are listed" : "");
+        splitEngine.SetFiles(_itemsByFile.Keys);
+        if (_itemsByFile.Count == 0) return;
+        fileWatcher.Path = Path.GetDirectoryName(_itemsByFile.Keys.Last());
+        fileWatcher.EnableRaisingEvents = true;
+    }
+
+    private static TreeNode DateNode(TreeNodeCollection nodes, string text, CalendarItem item, int year, int month, int day)
+    {
+        TreeNode node = nodes[text] ?? nodes.Add(text, text);
+        if (node.Tag == null) node.Tag = new DateFilter { Events = new List<CalendarItem>(), Year = year, Month = month, Day = day };
+        ((DateFilter)node.Tag).Events.Add(item);
+        return node;
+    }
+
+    private void itemsTreeView_AfterSelect(object sender, TreeViewEventArgs e)
+    {
+        var filter = e.Node.Tag as DateFilter;
+        var item = e.Node.Tag as CalendarItem;
+        if (filter != null) SummaryLabel.Text = filter.Events.Count + " item(s) in " + e.Node.FullPath;
+        if (item == null) return;
+        detailsLabel1.Text = item.Summary;
+        detailsLabel2.Text = item.Start + " – " + item.End;
+        detailsLabel3.Text = item.Location;
+        string text = string.Join("\r\n", item.Lines);
+        PreviewBrowser.DocumentText = "<pre>" + WebUtility.HtmlEncode(text.Length > MaxPreviewLength ? text.Substring(0, MaxPreviewLength) : text) + "</pre>";
+        mainTabControl.SelectedTab = previewTabPage;
     }
 }

@@ -1,6 +1,3 @@
-/*
- * One file that a split wrote: its path, its group's name and how many items it holds.
- */
 public sealed class SplitPart
 {
     private string _path;

@@ -1,6 +1,6 @@
 /*
- * Stand-in for the outside licensing library, which can't be had: it finds no licence valid and
- * refuses every activation; it only computes an offline request text from what it is given.
+ * Stand-in for the licensing library, which can't be had: it finds no licence valid and refuses
+ * every activation.
  */
 using System;
 using TreeksLicensingLibrary2.EasyIntegration.Customisation;
@@ -25,7 +25,7 @@ namespace TreeksLicensingLibrary2.EasyIntegration
 
         public bool Activate(string key, out string message)
         {
-            message = "The key " + key + " can't be activated for " + _product.Name + ": this build has no licensing server.";
+            message = "The key " + key + " can't be activated: there is no licensing server.";
             return false;
         }
 
