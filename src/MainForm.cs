@@ -280,11 +280,11 @@ public class MainForm : Form
         mainTabControl.TabPages.AddRange(new[] { filesTabPage, itemsTabPage, previewTabPage, splitTabPage });
         bodyPanel = Put(new Panel(), DockStyle.Fill, mainTabControl);
         footerPanel = Put(new Panel { Height = 96 }, DockStyle.Bottom,
+            rightPanel = Put(new Panel(), DockStyle.Fill, Row(out resultPanel, out resultCaptionLabel, "Split:", out ResultLabel),
+                Row(out elapsedPanel, out elapsedCaptionLabel, "Load took:", out ElapsedLabel), Row(out summaryPanel, out summaryCaptionLabel, "Loaded:", out SummaryLabel)),
             leftPanel = Put(new Panel { Width = 400 }, DockStyle.Left, Row(out timePanel, out timeCaptionLabel, "Loaded at:", out TimeLabel),
                 Row(out pathPanel, out pathCaptionLabel, "Last file:", out PathLabel), Row(out countPanel, out countCaptionLabel, "Items:", out CountLabel),
                 statusPanel = Put(new Panel { Height = 18 }, DockStyle.Top, StatusLabel = new Label { Dock = DockStyle.Fill })),
-            rightPanel = Put(new Panel(), DockStyle.Fill, Row(out resultPanel, out resultCaptionLabel, "Split:", out ResultLabel),
-                Row(out elapsedPanel, out elapsedCaptionLabel, "Load took:", out ElapsedLabel), Row(out summaryPanel, out summaryCaptionLabel, "Loaded:", out SummaryLabel)),
             progressPanel = Put(new Panel { Height = 20 }, DockStyle.Bottom, progressHostPanel = Put(new Panel(), DockStyle.Fill, progressBar = new ProgressBar { Dock = DockStyle.Fill })));
         itemsTreeView.AfterSelect += itemsTreeView_AfterSelect;
         loadWorker.DoWork += loadWorker_DoWork;

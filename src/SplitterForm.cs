@@ -162,7 +162,7 @@ public class SplitterForm : Form
                 splitButton = new Button { Text = "Split", Dock = DockStyle.Right, Image = ImageResources.SplitIcon, ImageAlign = System.Drawing.ContentAlignment.MiddleLeft }),
             headerPanel = MainForm.Put(new Panel { Height = 24 }, DockStyle.Top, subtitleLabel = Caption("Splits .ics files."), titleLabel = Caption(AppTitle)),
             progressPanel = MainForm.Put(new Panel { Height = 20 }, DockStyle.Bottom, progressHostPanel = MainForm.Put(new Panel(), DockStyle.Fill, progressBar = new ProgressBar { Dock = DockStyle.Fill })),
-            statusPanel = MainForm.Put(new Panel { Height = 90 }, DockStyle.Bottom, resultLabel = new Label { Dock = DockStyle.Fill }, fileLabel = new Label { Dock = DockStyle.Top },
+            statusPanel = MainForm.Put(new Panel { Height = 116 }, DockStyle.Bottom, resultLabel = new Label { Dock = DockStyle.Fill }, fileLabel = new Label { Dock = DockStyle.Top },
                 elapsedLabel = new Label { Dock = DockStyle.Top }, countLabel = new Label { Dock = DockStyle.Top }, statusLabel = new Label { Dock = DockStyle.Top }) });
         fromDateCheckBox.CheckedChanged += (sender, e) => fromDatePicker.Enabled = fromDateCheckBox.Checked;
         toDateCheckBox.CheckedChanged += (sender, e) => toDatePicker.Enabled = toDateCheckBox.Checked;
