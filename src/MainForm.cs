@@ -255,6 +255,12 @@ public class MainForm : Form
         return panel = Put(new Panel { Height = 18 }, DockStyle.Top, value = Put(new Label(), DockStyle.Fill), caption = Put(new Label { Text = text, Width = 70 }, DockStyle.Left));
     }
 
+    internal static void ChooseCalendars(IWin32Window owner, Action<string[]> open)
+    {
+        using (var dialog = new OpenFileDialog { Filter = "iCalendar files (*.ics)|*.ics", Multiselect = true })
+            if (dialog.ShowDialog(owner) == DialogResult.OK) open(dialog.FileNames);
+    }
+
     private void InitializeComponent()
     {
         components = new Container();
@@ -263,11 +269,7 @@ public class MainForm : Form
         splitEngine = new SplitterForm { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Dock = DockStyle.Fill, Visible = true };
         SuspendLayout();
         headerPanel = Put(new Panel { Height = 36 }, DockStyle.Top, buttonFlowPanel = Put(new FlowLayoutPanel(), DockStyle.Fill, new Button { Text = "Open…", AutoSize = true }));
-        buttonFlowPanel.Controls[0].Click += (sender, e) =>
-        {
-            using (var dialog = new OpenFileDialog { Filter = "iCalendar files (*.ics)|*.ics", Multiselect = true })
-                if (dialog.ShowDialog(this) == DialogResult.OK) Open(dialog.FileNames);
-        };
+        buttonFlowPanel.Controls[0].Click += (sender, e) => ChooseCalendars(this, Open);
         filesTabPage = Put(new TabPage("Files"), DockStyle.None, filesPanel = Put(new Panel(), DockStyle.Fill, filesTreeView = new TreeView { Dock = DockStyle.Fill }));
         itemsTabPage = Put(new TabPage("Items"), DockStyle.None, treePanel = Put(new Panel(), DockStyle.Fill, itemsTreeView = new TreeView { Dock = DockStyle.Fill }));
         detailsTable = new TableLayoutPanel { Dock = DockStyle.Fill, RowCount = 3 };

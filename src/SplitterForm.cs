@@ -166,7 +166,7 @@ public class SplitterForm : Form
                 elapsedLabel = new Label { Dock = DockStyle.Top }, countLabel = new Label { Dock = DockStyle.Top }, statusLabel = new Label { Dock = DockStyle.Top }) });
         fromDateCheckBox.CheckedChanged += (sender, e) => fromDatePicker.Enabled = fromDateCheckBox.Checked;
         toDateCheckBox.CheckedChanged += (sender, e) => toDatePicker.Enabled = toDateCheckBox.Checked;
-        browseButton.Click += browseButton_Click;
+        browseButton.Click += (sender, e) => MainForm.ChooseCalendars(this, SetFiles);
         splitButton.Click += splitButton_Click;
         splitWorker.DoWork += splitWorker_DoWork;
         splitWorker.ProgressChanged += (sender, e) =>
@@ -199,12 +199,6 @@ public class SplitterForm : Form
                 filesTreeView.Nodes.Add(ex.Message);
             }
         }
-    }
-
-    private void browseButton_Click(object sender, EventArgs e)
-    {
-        using (var dialog = new OpenFileDialog { Filter = "iCalendar files (*.ics)|*.ics", Multiselect = true })
-            if (dialog.ShowDialog(this) == DialogResult.OK) SetFiles(dialog.FileNames);
     }
 
     private void splitButton_Click(object sender, EventArgs e)
