@@ -292,11 +292,19 @@ public class MainForm : Form
         loadWorker.DoWork += loadWorker_DoWork;
         loadWorker.ProgressChanged += loadWorker_ProgressChanged;
         loadWorker.RunWorkerCompleted += loadWorker_RunWorkerCompleted;
-        FileSystemEventHandler reload = (sender, e) => { if (_itemsByFile.ContainsKey(e.FullPath)) Open(new[] { e.FullPath }); };
+        FileSystemEventHandler reload = (sender, e) =>
+        {
+            lock (_syncRoot) if (!_itemsByFile.ContainsKey(e.FullPath)) return;
+            Open(new[] { e.FullPath });
+        };
         fileWatcher.Changed += reload;
         fileWatcher.Created += reload;
         fileWatcher.Renamed += (sender, e) => reload(sender, e);
-        fileWatcher.Deleted += (sender, e) => { if (_itemsByFile.Remove(e.FullPath)) Rebuild(); };
+        fileWatcher.Deleted += (sender, e) =>
+        {
+            lock (_syncRoot) if (!_itemsByFile.Remove(e.FullPath)) return;
+            if (!loadWorker.IsBusy) Rebuild();
+        };
         Shown += (sender, e) => Open(Files ?? new List<string>());
         ClientSize = new Size(800, 560);
         Controls.AddRange(new Control[] { bodyPanel, footerPanel, headerPanel });
