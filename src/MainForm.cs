@@ -95,9 +95,9 @@ public class MainForm : Form
 
     private Panel filesPanel;
 
-    private Panel enginePanel;
+    private Panel splitterPanel;
 
-    private SplitterForm splitEngine;
+    private SplitterForm splitterForm;
 
     private FlowLayoutPanel buttonFlowPanel;
 
@@ -266,7 +266,7 @@ public class MainForm : Form
         components = new Container();
         fileWatcher = new FileSystemWatcher { Filter = "*.ics", SynchronizingObject = this };
         loadWorker = new BackgroundWorker { WorkerReportsProgress = true };
-        splitEngine = new SplitterForm { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Dock = DockStyle.Fill, Visible = true };
+        splitterForm = new SplitterForm { TopLevel = false, FormBorderStyle = FormBorderStyle.None, Dock = DockStyle.Fill, Visible = true };
         SuspendLayout();
         headerPanel = Put(new Panel { Height = 36 }, DockStyle.Top, buttonFlowPanel = Put(new FlowLayoutPanel(), DockStyle.Fill, new Button { Text = "Open…", AutoSize = true }));
         buttonFlowPanel.Controls[0].Click += (sender, e) => ChooseCalendars(this, Open);
@@ -277,7 +277,7 @@ public class MainForm : Form
         previewTabPage = Put(new TabPage("Preview"), DockStyle.None, previewPanel = Put(new Panel(), DockStyle.Fill,
             browserPanel = Put(new Panel(), DockStyle.Fill, browserHostPanel = Put(new Panel(), DockStyle.Fill, PreviewBrowser = new WebBrowser { Dock = DockStyle.Fill })),
             detailsPanel = Put(new Panel { Height = 64 }, DockStyle.Top, tablePanel = Put(new Panel(), DockStyle.Fill, detailsTable))));
-        splitTabPage = Put(new TabPage("Split"), DockStyle.None, enginePanel = Put(new Panel(), DockStyle.Fill, splitEngine));
+        splitTabPage = Put(new TabPage("Split"), DockStyle.None, splitterPanel = Put(new Panel(), DockStyle.Fill, splitterForm));
         mainTabControl = new TabControl { Dock = DockStyle.Fill };
         mainTabControl.TabPages.AddRange(new[] { filesTabPage, itemsTabPage, previewTabPage, splitTabPage });
         bodyPanel = Put(new Panel(), DockStyle.Fill, mainTabControl);
@@ -385,7 +385,7 @@ public class MainForm : Form
         }
         CountLabel.Text = _calendarItems.Count.ToString();
         SummaryLabel.Text = _itemsByFile.Count + " file(s), " + _calendarItems.Count + " item(s)" + (shown > MaxDisplayedItems ? "; the first " + MaxDisplayedItems + " are listed" : "");
-        splitEngine.SetFiles(_itemsByFile.Keys);
+        splitterForm.SetFiles(_itemsByFile.Keys);
         if (_itemsByFile.Count == 0) return;
         fileWatcher.Path = Path.GetDirectoryName(_itemsByFile.Keys.Last());
         fileWatcher.EnableRaisingEvents = true;
