@@ -15,12 +15,12 @@ public static class CalendarSplitter
 
     private sealed class GroupContext
     {
-        private ItemCollector _context;
+        private ItemCollector _collector;
         private readonly List<CalendarItem> _events = new List<CalendarItem>();
         private readonly List<string> _names = new List<string>();
         private readonly List<List<string>> _nameGroups = new List<List<string>>();
 
-        public ItemCollector Context { get { return _context; } set { _context = value; } }
+        public ItemCollector Collector { get { return _collector; } set { _collector = value; } }
         public List<CalendarItem> Events { get { return _events; } }
         public List<string> Names { get { return _names; } }
         public List<List<string>> NameGroups { get { return _nameGroups; } }
@@ -41,10 +41,10 @@ public static class CalendarSplitter
 
     public static void Split(SplitJob job, ItemCollector collector, Action<int> progress)
     {
-        var context = new GroupContext { Context = collector ?? ItemCollector.Read(job.InputPath) };
+        var context = new GroupContext { Collector = collector ?? ItemCollector.Read(job.InputPath) };
         int undated = 0;
         bool ranged = job.FromDate.HasValue || job.ToDate.HasValue;
-        foreach (CalendarItem item in context.Context.Items)
+        foreach (CalendarItem item in context.Collector.Items)
         {
             if (item.Start == null && ranged) undated++;
             else if (item.Start == null || item.Start.Value.Date >= (job.FromDate ?? DateTime.MinValue).Date && item.Start.Value.Date <= (job.ToDate ?? DateTime.MaxValue).Date) context.Events.Add(item);
@@ -64,8 +64,8 @@ public static class CalendarSplitter
                 context.Names.Add(file.ToUpperInvariant());
                 string path = Path.Combine(job.OutputFolder, file);
                 var text = new StringBuilder("BEGIN:VCALENDAR\r\n");
-                foreach (string line in job.IncludeHeader ? context.Context.Header : new List<string> { "VERSION:2.0", "PRODID:-//TalbeBex//ICS Splitter Tool//EN" }) text.Append(line + "\r\n");
-                foreach (string line in context.Context.TimeZones) text.Append(line + "\r\n");
+                foreach (string line in job.IncludeHeader ? context.Collector.Header : new List<string> { "VERSION:2.0", "PRODID:-//TalbeBex//ICS Splitter Tool//EN" }) text.Append(line + "\r\n");
+                foreach (string line in context.Collector.TimeZones) text.Append(line + "\r\n");
                 foreach (CalendarItem item in group.GroupEvents) foreach (string line in item.Lines) text.Append(line + "\r\n");
                 File.WriteAllText(path, text.Append("END:VCALENDAR\r\n").ToString(), new UTF8Encoding(false));
                 job.Items.Add(new SplitPart { Path = path, GroupName = group.GroupName, ItemCount = group.GroupEvents.Count });
